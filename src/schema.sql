@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS players
+(
+	id VARCHAR(64) PRIMARY KEY,
+	name VARCHAR(64) NOT NULL,
+	classic FLOAT NULL,
+	arcade INT NULL,
+	buddhist INT NULL,
+	relay INT NULL
+);
