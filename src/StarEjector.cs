@@ -24,7 +24,7 @@ public class StarEjector : MonoBehaviour
 	/// <summary>
 	/// Stars spawn on a horizontal line of length 2 × radius across the local origin.
 	/// </summary>
-	private Vector3 randomPositon{get{return new Vector3(Random.Range(-radius, radius), 0, 0);}}
+	private Vector3 randomPosition{get{return new Vector3(Random.Range(-radius, radius), 0, 0);}}
 	// Use this for initialization
 	void Start () 
 	{
@@ -46,7 +46,7 @@ public class StarEjector : MonoBehaviour
 			// throws.
 			GameObject star = Instantiate (randomStar) as GameObject;
 			star.transform.parent = transform;
-			star.transform.localPosition = randomPositon;
+			star.transform.localPosition = randomPosition;
 			star.transform.localRotation = Quaternion.identity;
 			// Rotates only the first child, so the visual spins while the parent's movement
 			// direction stays fixed.
