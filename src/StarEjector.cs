@@ -44,7 +44,7 @@ public class StarEjector : MonoBehaviour
 		{
 			// Each prefab must carry a Star component and at least one child, or the setup below
 			// throws.
-			GameObject star = Instantiate (randomStar) as GameObject;
+			GameObject star = Instantiate (randomStar);
 			star.transform.parent = transform;
 			star.transform.localPosition = randomPosition;
 			star.transform.localRotation = Quaternion.identity;

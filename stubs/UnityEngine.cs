@@ -9,7 +9,7 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
-		public static Object Instantiate(Object original) { return ((GameObject)original).Clone(); }
+		public static T Instantiate<T>(T original) where T : Object { return ((GameObject)(Object)original).Clone() as T; }
 		public static void Destroy(Object obj) { Engine.destroyed.Add((GameObject)obj); }
 	}
 
