@@ -14,7 +14,7 @@ public class ProgressBar : MonoBehaviour
 		get{return mProgress;}
 		set
 		{
-			// Skips redundant label updates when the value is unchanged.
+			// Skips redundant fill updates when the value is unchanged.
 			if(value != mProgress)
 			{
 				foreground.fillAmount = value;

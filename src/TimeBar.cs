@@ -13,7 +13,7 @@ public class TimeBar : MonoBehaviour {
 		{
 			if(value != mTime)
 			{
-				// Shown with three decimals, e.g. 3.2 becomes "3.000"-style "3.200".
+				// Shown with three decimals, e.g. 3.2 becomes "3.200".
 				label.text = value.ToString("0.000");
 				mTime = value;
 			}
